@@ -38,9 +38,9 @@ namespace TELTATRO.LiveHelpKeyKit
 
             CspParameters p = new CspParameters();
             p.Flags = CspProviderFlags.UseMachineKeyStore;
-            using (var encoder = new RSACryptoServiceProvider(p))
+            using (var rsa = new RSACryptoServiceProvider(p))
             {
-                encoder.FromXmlString(xmlPrivateKey);
+                rsa.FromXmlString(xmlPrivateKey);
 
                 using (var ms = new MemoryStream(Convert.FromBase64String(this.mEncoded)))
                 {
@@ -58,7 +58,7 @@ namespace TELTATRO.LiveHelpKeyKit
                             if (ms.Read(block, 0, length) == 0)
                                 break;
 
-                            byte[] decryptedBytes = encoder.Decrypt(block, false);
+                            byte[] decryptedBytes = rsa.Decrypt(block, false);
                             result.Write(decryptedBytes, 0, decryptedBytes.Length);
                         }
                         result.Position = 2;
@@ -84,9 +84,9 @@ namespace TELTATRO.LiveHelpKeyKit
 
             CspParameters p = new CspParameters();
             p.Flags = CspProviderFlags.UseMachineKeyStore;
-            using (var encoder = new RSACryptoServiceProvider(p))
+            using (var rsa = new RSACryptoServiceProvider(p))
             {
-                encoder.FromXmlString(xmlPublicKey);
+                rsa.FromXmlString(xmlPublicKey);
 
                 using (var ms = new MemoryStream())
                 {
@@ -110,7 +110,7 @@ namespace TELTATRO.LiveHelpKeyKit
                                 if (ms.Read(block, 0, length) == 0)
                                     break;
 
-                                byte[] encBytes = encoder.Encrypt(block, false);
+                                byte[] encBytes = rsa.Encrypt(block, false);
                                 result.Write(encBytes, 0, encBytes.Length);
                             }
                             result.Flush();
@@ -142,14 +142,14 @@ namespace TELTATRO.LiveHelpKeyKit
             if (publicFile == null)
                 publicFile = new Url("R:\\TELTATRO\\Source.Net\\LibrariesLiveHelp\\TELTATRO.LiveHelpKeyGeneratorKit\\Resources\\License\\LiveHelpId\\Public.xml");
 
-            using (var x = new RSACryptoServiceProvider(2048))
+            using (var rsa = new RSACryptoServiceProvider(2048))
             {
-                string xml = x.ToXmlString(true);
+                string xml = rsa.ToXmlString(true);
                 XmlDocument d = new XmlDocument();
                 d.LoadXml(xml);
                 XmlDocumentWrapper.Save(d, privateFile);
 
-                string xml2 = x.ToXmlString(false);
+                string xml2 = rsa.ToXmlString(false);
                 XmlDocument d2 = new XmlDocument();
                 d2.LoadXml(xml2);
                 XmlDocumentWrapper.Save(d2, publicFile);
