@@ -144,14 +144,12 @@ namespace TELTATRO.LiveHelpKeyKit
 
             using (var rsa = new RSACryptoServiceProvider(2048))
             {
-                string xml = rsa.ToXmlString(true);
                 XmlDocument d = new XmlDocument();
-                d.LoadXml(xml);
+                d.LoadXml(rsa.ToXmlString(true));
                 XmlDocumentWrapper.Save(d, privateFile);
 
-                string xml2 = rsa.ToXmlString(false);
                 XmlDocument d2 = new XmlDocument();
-                d2.LoadXml(xml2);
+                d2.LoadXml(rsa.ToXmlString(false));
                 XmlDocumentWrapper.Save(d2, publicFile);
             }
         }
